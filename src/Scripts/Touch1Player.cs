@@ -1,0 +1,366 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class Touch1Player : MonoBehaviour
+{
+	private Touch touch1;
+
+	private Touch destouch;
+
+	public GameObject portero1;
+
+	public GameObject portero2;
+
+	public GameObject balon;
+
+	public float fuerza2;
+
+	public float vel;
+
+	public float vel2;
+
+	public float rangofallo;
+
+	public float rangofuerza;
+
+	public AudioClip[] audios;
+
+	private int pan;
+
+	public float altura;
+
+	private Vector3 fi1;
+
+	private Vector3 fi2;
+
+	private bool movEna;
+
+	public GameObject cam;
+
+	public GUITexture indTiro1;
+
+	public GUIText GUItiempo;
+
+	private float deltax;
+
+	private float deltay;
+
+	public GameObject porteria1;
+
+	public GameObject porteria2;
+
+	private float tiempo;
+
+	private float tiempozero;
+
+	public virtual IEnumerator Start()
+	{
+		Shop.balonmass = PlayerPrefs.GetFloat("balonmass");
+		Shop.balontam = PlayerPrefs.GetFloat("balontam");
+		if (Shop.baloneti != null)
+		{
+			balon.transform.renderer.material.mainTexture = Shop.baloneti;
+			balon.rigidbody.mass = Shop.balonmass;
+			balon.transform.localScale = new Vector3(Shop.balontam, Shop.balontam, Shop.balontam);
+		}
+		tiempozero = Time.time;
+		Balon.m1 = 0;
+		Balon.m2 = 0;
+		tiempo = 0f;
+		movEna = false;
+		yield return new WaitForSeconds(2f);
+		audio.volume = 0.6f;
+		if (SeleccionModo.music == 0)
+		{
+			audio.PlayOneShot(audios[1]);
+		}
+		movEna = true;
+	}
+
+	public virtual void Update()
+	{
+		Time.timeScale = 1f;
+		if (Input.GetKeyUp(KeyCode.Escape))
+		{
+			Application.LoadLevel(2);
+		}
+		if (Input.touchCount == 1 && movEna)
+		{
+			touch1 = Input.touches[0];
+		}
+		else if (Input.touchCount == 1 && !movEna)
+		{
+			destouch = Input.touches[0];
+		}
+		if (!(touch1.deltaPosition.x >= 80f) && !(touch1.deltaPosition.x <= -80f))
+		{
+			deltax = touch1.deltaPosition.x * 120f * SeleccionModo.valor;
+		}
+		if (!(touch1.deltaPosition.y >= 80f) && !(touch1.deltaPosition.y <= -80f))
+		{
+			deltay = touch1.deltaPosition.y * 120f * SeleccionModo.valor;
+		}
+	}
+
+	public virtual void FixedUpdate()
+	{
+		bool flag = true;
+		tiempo = Time.time - tiempozero;
+		if (movEna == flag)
+		{
+			GUItiempo.text = Mathf.RoundToInt(tiempo).ToString();
+		}
+		Vector3 position = balon.transform.position;
+		position.y = portero1.transform.position.y;
+		if (Vector3.Distance(new Vector3(38f, 2f, 0f), portero1.transform.position) >= 7f || portero1.transform.position.x >= 33f)
+		{
+			portero1.transform.LookAt(position);
+		}
+		else
+		{
+			portero1.transform.LookAt(porteria2.transform);
+		}
+		portero1.rigidbody.AddForce(deltax, 0f, deltay);
+		float num = 2.35f;
+		Vector3 position2 = portero1.transform.position;
+		float num2;
+		position2.y = (num2 = num);
+		portero1.transform.position = position2;
+		float num3 = 2.35f;
+		Vector3 position3 = portero2.transform.position;
+		float num4;
+		position3.y = (num4 = num3);
+		portero2.transform.position = position3;
+		if (movEna && !(Vector3.Distance(portero2.transform.position, balon.transform.position) <= 5f) && !(Vector3.Distance(portero2.transform.position, balon.transform.position) >= Vector3.Distance(balon.transform.position, portero1.transform.position)))
+		{
+			if (portero2.transform.position.x <= -34f)
+			{
+				portero2.transform.LookAt(portero1.transform);
+			}
+			else
+			{
+				portero2.transform.LookAt(position);
+			}
+			portero2.rigidbody.AddRelativeForce(0f, 0f, fuerza2);
+		}
+		else if (movEna && !(Vector3.Distance(portero2.transform.position, balon.transform.position) > 5f))
+		{
+			portero2.transform.LookAt(porteria1.transform);
+			Vector3 vector = porteria1.transform.position - portero2.transform.position;
+			if (SeleccionModo.music == 0)
+			{
+				audio.PlayOneShot(audios[0]);
+			}
+			balon.rigidbody.AddForce(balon.rigidbody.mass / 1.5f * rangofuerza * 8f * UnityEngine.Random.Range(2f, rangofuerza), UnityEngine.Random.Range(0, 120) + balon.transform.position.y * 5f, vector.z * UnityEngine.Random.Range(0f - rangofallo, rangofallo));
+		}
+		else if (movEna && !(Vector3.Distance(new Vector3(-38f, 2f, 0f), portero2.transform.position) <= 10f))
+		{
+			if (Balon.m1 > Balon.m2)
+			{
+				portero2.transform.LookAt(new Vector3(-38f, 2.35f, 0f));
+				portero2.rigidbody.AddRelativeForce(0f, 0f, fuerza2 * 1.2f);
+			}
+			else
+			{
+				portero2.transform.LookAt(position);
+				portero2.rigidbody.AddRelativeForce(0f, 0f, fuerza2 * 1.2f);
+			}
+		}
+		else if (movEna && Vector3.Distance(new Vector3(-38f, 2f, 0f), portero2.transform.position) <= 10f && !(Vector3.Distance(new Vector3(-38f, 2f, 0f), portero2.transform.position) <= 5.5f))
+		{
+			if (Balon.m1 > Balon.m2)
+			{
+				portero2.transform.LookAt(porteria1.transform);
+				portero2.rigidbody.AddRelativeForce(0f, 0f, 0f - fuerza2);
+			}
+			else
+			{
+				portero2.transform.LookAt(position);
+				portero2.rigidbody.AddRelativeForce(0f, 0f, fuerza2 * 1.2f);
+			}
+		}
+		else if (movEna && !(Vector3.Distance(new Vector3(-38f, 2f, 0f), portero2.transform.position) >= 5.5f))
+		{
+			if (Balon.m1 > Balon.m2)
+			{
+				if (!(balon.transform.position.z <= 3f))
+				{
+					portero2.rigidbody.AddForce(0f, 7f, 30f);
+				}
+				else if (!(balon.transform.position.z >= -3f))
+				{
+					portero2.rigidbody.AddForce(0f, 7f, -30f);
+				}
+				portero2.transform.LookAt(porteria1.transform);
+			}
+			else
+			{
+				portero2.transform.LookAt(position);
+				portero2.rigidbody.AddRelativeForce(0f, 0f, fuerza2 * 1.2f);
+			}
+		}
+		if (!(portero1.rigidbody.velocity.x <= vel))
+		{
+			float num5 = vel;
+			Vector3 velocity = portero1.rigidbody.velocity;
+			float x;
+			velocity.x = (x = num5);
+			portero1.rigidbody.velocity = velocity;
+		}
+		if (!(portero1.rigidbody.velocity.z <= vel))
+		{
+			float num6 = vel;
+			Vector3 velocity2 = portero1.rigidbody.velocity;
+			float z;
+			velocity2.z = (z = num6);
+			portero1.rigidbody.velocity = velocity2;
+		}
+		if (!(portero1.rigidbody.velocity.x >= 0f - vel))
+		{
+			float num7 = 0f - vel;
+			Vector3 velocity3 = portero1.rigidbody.velocity;
+			float z2;
+			velocity3.x = (z2 = num7);
+			portero1.rigidbody.velocity = velocity3;
+		}
+		if (!(portero1.rigidbody.velocity.z >= 0f - vel))
+		{
+			float num8 = 0f - vel;
+			Vector3 velocity4 = portero1.rigidbody.velocity;
+			float z3;
+			velocity4.z = (z3 = num8);
+			portero1.rigidbody.velocity = velocity4;
+		}
+		if (!(portero2.rigidbody.velocity.x <= vel2))
+		{
+			float num9 = vel2;
+			Vector3 velocity5 = portero2.rigidbody.velocity;
+			float x2;
+			velocity5.x = (x2 = num9);
+			portero2.rigidbody.velocity = velocity5;
+		}
+		if (!(portero2.rigidbody.velocity.z <= vel2))
+		{
+			float num10 = vel2;
+			Vector3 velocity6 = portero2.rigidbody.velocity;
+			float z4;
+			velocity6.z = (z4 = num10);
+			portero2.rigidbody.velocity = velocity6;
+		}
+		if (!(portero2.rigidbody.velocity.x >= 0f - vel2))
+		{
+			float num11 = 0f - vel2;
+			Vector3 velocity7 = portero2.rigidbody.velocity;
+			float z5;
+			velocity7.x = (z5 = num11);
+			portero2.rigidbody.velocity = velocity7;
+		}
+		if (!(portero2.rigidbody.velocity.z >= 0f - vel2))
+		{
+			float num12 = 0f - vel2;
+			Vector3 velocity8 = portero2.rigidbody.velocity;
+			float z6;
+			velocity8.z = (z6 = num12);
+			portero2.rigidbody.velocity = velocity8;
+		}
+		if (touch1.phase == TouchPhase.Ended && !(Vector3.Distance(portero1.transform.position, balon.transform.position) >= 6f))
+		{
+			Vector3 vector2 = balon.transform.position - portero1.transform.position;
+			vector2 *= 70f * (7f - Vector3.Distance(portero1.transform.position, balon.transform.position));
+			balon.rigidbody.AddForce(vector2.x, vector2.y * 0.2f + UnityEngine.Random.Range(0, 400), vector2.z);
+			audio.volume = 1f;
+			if (SeleccionModo.music == 0)
+			{
+				audio.PlayOneShot(audios[0]);
+			}
+			touch1 = default(Touch);
+		}
+		if (!portero1.transform.renderer.isVisible)
+		{
+			int num13 = 34;
+			Vector3 position4 = portero1.transform.position;
+			float num14;
+			position4.x = (num14 = num13);
+			portero1.transform.position = position4;
+			float num15 = 2.05f;
+			Vector3 position5 = portero1.transform.position;
+			float num16;
+			position5.y = (num16 = num15);
+			portero1.transform.position = position5;
+			int num17 = 0;
+			Vector3 position6 = portero1.transform.position;
+			float num18;
+			position6.z = (num18 = num17);
+			portero1.transform.position = position6;
+			portero1.rigidbody.velocity = Vector3.zero;
+		}
+		if (!portero2.transform.renderer.isVisible)
+		{
+			int num19 = -34;
+			Vector3 position7 = portero2.transform.position;
+			float num20;
+			position7.x = (num20 = num19);
+			portero2.transform.position = position7;
+			float num21 = 2.05f;
+			Vector3 position8 = portero2.transform.position;
+			float num22;
+			position8.y = (num22 = num21);
+			portero2.transform.position = position8;
+			int num23 = 0;
+			Vector3 position9 = portero2.transform.position;
+			float num24;
+			position9.z = (num24 = num23);
+			portero2.transform.position = position9;
+			portero2.rigidbody.velocity = Vector3.zero;
+		}
+		if (!(portero1.transform.position.x >= 26f) && !(Vector3.Distance(balon.transform.position, portero1.transform.position) >= 7f) && !(Vector3.Distance(balon.transform.position, portero1.transform.position) <= 5f) && touch1.phase == TouchPhase.Moved)
+		{
+			Vector3 vector3 = portero1.transform.position + portero1.transform.forward * 5.5f - balon.transform.position;
+			vector3 *= 5.6f;
+			balon.rigidbody.AddForce(vector3.x, 0f, vector3.z);
+		}
+		if ((touch1.phase == TouchPhase.Moved || touch1.phase == TouchPhase.Stationary) && !(Vector3.Distance(portero1.transform.position, balon.transform.position) >= 6f))
+		{
+			indTiro1.enabled = flag;
+		}
+		else
+		{
+			indTiro1.enabled = !flag;
+		}
+		if (Input.touchCount == 0)
+		{
+			touch1 = default(Touch);
+		}
+		if (!(tiempo <= 90f))
+		{
+			movEna = false;
+			if (!(tiempo <= 93f))
+			{
+				Application.LoadLevel(2);
+			}
+			if (Balon.m1 > Balon.m2)
+			{
+				GUItiempo.text = "CPU Wins";
+			}
+			else if (Balon.m1 < Balon.m2)
+			{
+				GUItiempo.text = "Player Wins";
+				int nivel = Seleccion1P.nivel;
+				int num25 = nivel + 1;
+				PlayerPrefs.SetInt("nivel", num25);
+				int num26 = Shop.dinero;
+				int num27 = num26 + 15 * (Balon.m2 - Balon.m1);
+				PlayerPrefs.SetInt("dinero", num27);
+			}
+			else
+			{
+				GUItiempo.text = "Draw";
+				int num28 = Shop.dinero;
+				int num29 = num28 + 10;
+				PlayerPrefs.SetInt("dinero", num29);
+			}
+		}
+	}
+}
