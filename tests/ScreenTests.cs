@@ -108,7 +108,7 @@ public class ScreenTests : Play
 	}
 
 	[Fact]
-	public void ShopBackSavesMoneyAndBalls()
+	public void ShopBackSavesMoneyAndBallsAndTheMatchKeepsTheFirstBall()
 	{
 		PlayerPrefs.SetInt("dinero", 40);
 		OpenShop();
@@ -116,5 +116,8 @@ public class ScreenTests : Play
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal(40, PlayerPrefs.GetInt("dinero"));
 		Assert.Equal(1, PlayerPrefs.GetInt("b1"));
+		Run("touch 1 400,240,ended", "frames 1");
+		Balon ball = Scenes.Find<Balon>();
+		Assert.Equal((0.3f, 2.5f), (ball.rigidbody.mass, ball.transform.localScale.x));
 	}
 }

@@ -57,8 +57,8 @@ public class Touch1Player : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		Shop.balonmass = PlayerPrefs.GetFloat("balonmass");
-		Shop.balontam = PlayerPrefs.GetFloat("balontam");
+		Shop.balonmass = PlayerPrefs.GetFloat("balonmass", 0.3f);
+		Shop.balontam = PlayerPrefs.GetFloat("balontam", 2.5f);
 		if (Shop.baloneti != null)
 		{
 			balon.transform.renderer.material.mainTexture = Shop.baloneti;

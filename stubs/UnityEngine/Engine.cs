@@ -72,9 +72,9 @@ namespace UnityEngine
 			ints[key] = value;
 		}
 
-		public static float GetFloat(string key)
+		public static float GetFloat(string key, float defaultValue = 0)
 		{
-			return floats.TryGetValue(key, out float value) ? value : 0;
+			return floats.TryGetValue(key, out float value) ? value : defaultValue;
 		}
 
 		public static void SetFloat(string key, float value)
