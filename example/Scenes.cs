@@ -78,32 +78,24 @@ public static class Scenes
 		Add<Sombra>("Sombra").balon = ball;
 		GameObject cam = Add<Cam>("Cam").gameObject;
 		cam.transform.position = new Vector3(0, 100, 0);
-		GUITexture indicator1 = Button("indTiro1", 20, 400, 60, 60, "shot indicator");
-		AudioClip[] clips = Clips("kick", "whistle");
+		// Touches and Touch1Player name the same fields, as the inspector fills them
+		MonoBehaviour controller = n == 4 ? Add<Touches>("Controller") : Add<Touch1Player>("Controller");
+		controller.gameObject.AddComponent<AudioSource>();
+		dynamic fields = controller;
+		fields.portero1 = por1;
+		fields.portero2 = por2;
+		fields.balon = ball;
+		fields.vel = 20;
+		fields.audios = Clips("kick", "whistle");
+		fields.cam = cam;
+		fields.indTiro1 = Button("indTiro1", 20, 400, 60, 60, "shot indicator");
 		if (n == 4)
 		{
-			Touches touches = Add<Touches>("Controller");
-			touches.gameObject.AddComponent<AudioSource>();
-			touches.portero1 = por1;
-			touches.portero2 = por2;
-			touches.balon = ball;
-			touches.vel = 20;
-			touches.audios = clips;
-			touches.cam = cam;
-			touches.indTiro1 = indicator1;
-			touches.indTiro2 = Button("indTiro2", 720, 400, 60, 60, "shot indicator");
+			fields.indTiro2 = Button("indTiro2", 720, 400, 60, 60, "shot indicator");
 			return;
 		}
 		int level = n - 4;
-		Touch1Player player = Add<Touch1Player>("Controller");
-		player.gameObject.AddComponent<AudioSource>();
-		player.portero1 = por1;
-		player.portero2 = por2;
-		player.balon = ball;
-		player.vel = 20;
-		player.audios = clips;
-		player.cam = cam;
-		player.indTiro1 = indicator1;
+		Touch1Player player = (Touch1Player)controller;
 		player.GUItiempo = Add<GUIText>("tiempo");
 		player.porteria1 = port1;
 		player.porteria2 = port2;
