@@ -202,6 +202,13 @@ namespace UnityEngine
 		// Forces and gravity over mass, drag, the ground at y = 0, and trigger boxes. No body-to-body collisions.
 		static void Physics(float dt)
 		{
+			List<Collider> triggers = new List<Collider>();
+			foreach (GameObject box in GameObject.all)
+			{
+				Collider collider = box.GetComponent<Collider>();
+				if (collider != null && collider.isTrigger)
+					triggers.Add(collider);
+			}
 			foreach (GameObject body in GameObject.all.ToArray())
 			{
 				Rigidbody rb = body.rigidbody;
@@ -224,12 +231,9 @@ namespace UnityEngine
 				t.position = after;
 				if (hit != null)
 					SendAll(body, "OnCollisionEnter", hit);
-				foreach (GameObject box in GameObject.all.ToArray())
-				{
-					Collider trigger = box.GetComponent<Collider>();
-					if (trigger != null && trigger.isTrigger && !Inside(box.transform, before) && Inside(box.transform, after))
+				foreach (Collider trigger in triggers)
+					if (!Inside(trigger.transform, before) && Inside(trigger.transform, after))
 						SendAll(body, "OnTriggerEnter", trigger);
-				}
 			}
 		}
 
