@@ -109,8 +109,11 @@ public static class Scenes
 	public static IEnumerable<T> All<T>() where T : Component
 	{
 		foreach (GameObject gameObject in objects)
-			if (gameObject.GetComponent<T>() != null)
-				yield return gameObject.GetComponent<T>();
+		{
+			T component = gameObject.GetComponent<T>();
+			if (component != null)
+				yield return component;
+		}
 	}
 
 	public static T Find<T>() where T : Component
