@@ -100,6 +100,8 @@ public class Balon : MonoBehaviour {
 		if(!transform.renderer.isVisible) {
 			cont ++;
 		}
+		else
+			cont = 0;
 		if(cont > 80) {	
 			transform.position = new Vector3(0, transform.position.y, transform.position.z);
 			transform.position = new Vector3(transform.position.x, 20, transform.position.z);

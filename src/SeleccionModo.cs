@@ -75,6 +75,8 @@ public class SeleccionModo : MonoBehaviour {
 			else if(exi.HitTest(Input.GetTouch(0).position) && Input.touches[0].phase == TouchPhase.Ended) {
 				exi.color = new Color(exi.color.r, exi.color.g, exi.color.b, 0.5f);
 				Application.Quit();
+				PlayerPrefs.SetInt ("sensib", (int)boli.pixelInset.x);
+				PlayerPrefs.SetInt ("musica", music);
 			}
 			//Movimiento del cursor para cambiar la sensibilidad
 			else if((boli.HitTest(Input.GetTouch(0).position) || sens.HitTest(Input.GetTouch(0).position)) && (Input.touches[0].phase == TouchPhase.Began || Input.touches[0].phase == TouchPhase.Moved)) {

@@ -56,9 +56,12 @@ public class MatchTests : Play
 		Assert.Equal(2, Application.loadedLevel);
 	}
 
-	[Fact]
-	public void TwoPlayerMatchDrivesEachHalfsKeeperAndPausesOnOneHalf()
+	[Theory]
+	[InlineData(800)]
+	[InlineData(600)]
+	public void TwoPlayerMatchDrivesEachHalfsKeeperAndPausesOnOneHalf(int width)
 	{
+		Screen.width = width;
 		Menu();
 		Run("touch 1 570,285,ended");
 		Balon ball = Scenes.Find<Balon>();
@@ -101,6 +104,10 @@ public class MatchTests : Play
 	public void BallLostFromViewComesBackToTheCentre()
 	{
 		Balon ball = Match(4);
+		Place(ball.gameObject, 60, 1.25f, 0, Vector3.zero);
+		Run("frames 50");
+		Place(ball.gameObject, 0, 1.25f, 0, Vector3.zero);
+		Run("frames 1");
 		Place(ball.gameObject, 60, 1.25f, 0, Vector3.zero);
 		Run("frames 80");
 		Assert.Equal(60, ball.transform.position.x);

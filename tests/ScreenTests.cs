@@ -36,6 +36,7 @@ public class ScreenTests : Play
 	[InlineData("touch 1 230,285,ended", 2, false)]
 	[InlineData("touch 1 570,285,ended", 4, false)]
 	[InlineData("escape", 1, true)]
+	[InlineData("touch 1 740,430,ended", 1, true)]
 	public void MenuChoicesSaveSensitivityAndMusic(string line, int scene, bool quits)
 	{
 		Menu();

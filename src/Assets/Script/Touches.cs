@@ -34,6 +34,8 @@ public class Touches : UnityEngine.MonoBehaviour
 			pan = 400;
 		else if (UnityEngine.Screen.width < 500)
 			pan = 240;
+		else
+			pan = UnityEngine.Screen.width / 2;
 		movEna = false;
 		yield return new UnityEngine.WaitForSeconds(4f);
 		audio.volume = 0.6f;
