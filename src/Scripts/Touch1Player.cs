@@ -106,9 +106,8 @@ public class Touch1Player : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool flag = true;
 		tiempo = Time.time - tiempozero;
-		if (movEna == flag)
+		if (movEna)
 		{
 			GUItiempo.text = Mathf.RoundToInt(tiempo).ToString();
 		}
@@ -123,15 +122,11 @@ public class Touch1Player : MonoBehaviour
 			portero1.transform.LookAt(porteria2.transform);
 		}
 		portero1.rigidbody.AddForce(deltax, 0f, deltay);
-		float num = 2.35f;
 		Vector3 position2 = portero1.transform.position;
-		float num2;
-		position2.y = (num2 = num);
+		position2.y = 2.35f;
 		portero1.transform.position = position2;
-		float num3 = 2.35f;
 		Vector3 position3 = portero2.transform.position;
-		float num4;
-		position3.y = (num4 = num3);
+		position3.y = 2.35f;
 		portero2.transform.position = position3;
 		if (movEna && !(Vector3.Distance(portero2.transform.position, balon.transform.position) <= 5f) && !(Vector3.Distance(portero2.transform.position, balon.transform.position) >= Vector3.Distance(balon.transform.position, portero1.transform.position)))
 		{
@@ -153,7 +148,7 @@ public class Touch1Player : MonoBehaviour
 			{
 				audio.PlayOneShot(audios[0]);
 			}
-			balon.rigidbody.AddForce(balon.rigidbody.mass / 1.5f * rangofuerza * 8f * UnityEngine.Random.Range(2f, rangofuerza), UnityEngine.Random.Range(0, 120) + balon.transform.position.y * 5f, vector.z * UnityEngine.Random.Range(0f - rangofallo, rangofallo));
+			balon.rigidbody.AddForce(balon.rigidbody.mass / 1.5f * rangofuerza * 8f * UnityEngine.Random.Range(2f, rangofuerza), UnityEngine.Random.Range(0, 120) + balon.transform.position.y * 5f, vector.z * UnityEngine.Random.Range(-rangofallo, rangofallo));
 		}
 		else if (movEna && !(Vector3.Distance(new Vector3(-38f, 2f, 0f), portero2.transform.position) <= 10f))
 		{
@@ -173,7 +168,7 @@ public class Touch1Player : MonoBehaviour
 			if (Balon.m1 > Balon.m2)
 			{
 				portero2.transform.LookAt(porteria1.transform);
-				portero2.rigidbody.AddRelativeForce(0f, 0f, 0f - fuerza2);
+				portero2.rigidbody.AddRelativeForce(0f, 0f, -fuerza2);
 			}
 			else
 			{
@@ -203,66 +198,50 @@ public class Touch1Player : MonoBehaviour
 		}
 		if (!(portero1.rigidbody.velocity.x <= vel))
 		{
-			float num5 = vel;
 			Vector3 velocity = portero1.rigidbody.velocity;
-			float x;
-			velocity.x = (x = num5);
+			velocity.x = vel;
 			portero1.rigidbody.velocity = velocity;
 		}
 		if (!(portero1.rigidbody.velocity.z <= vel))
 		{
-			float num6 = vel;
 			Vector3 velocity2 = portero1.rigidbody.velocity;
-			float z;
-			velocity2.z = (z = num6);
+			velocity2.z = vel;
 			portero1.rigidbody.velocity = velocity2;
 		}
 		if (!(portero1.rigidbody.velocity.x >= 0f - vel))
 		{
-			float num7 = 0f - vel;
 			Vector3 velocity3 = portero1.rigidbody.velocity;
-			float z2;
-			velocity3.x = (z2 = num7);
+			velocity3.x = -vel;
 			portero1.rigidbody.velocity = velocity3;
 		}
 		if (!(portero1.rigidbody.velocity.z >= 0f - vel))
 		{
-			float num8 = 0f - vel;
 			Vector3 velocity4 = portero1.rigidbody.velocity;
-			float z3;
-			velocity4.z = (z3 = num8);
+			velocity4.z = -vel;
 			portero1.rigidbody.velocity = velocity4;
 		}
 		if (!(portero2.rigidbody.velocity.x <= vel2))
 		{
-			float num9 = vel2;
 			Vector3 velocity5 = portero2.rigidbody.velocity;
-			float x2;
-			velocity5.x = (x2 = num9);
+			velocity5.x = vel2;
 			portero2.rigidbody.velocity = velocity5;
 		}
 		if (!(portero2.rigidbody.velocity.z <= vel2))
 		{
-			float num10 = vel2;
 			Vector3 velocity6 = portero2.rigidbody.velocity;
-			float z4;
-			velocity6.z = (z4 = num10);
+			velocity6.z = vel2;
 			portero2.rigidbody.velocity = velocity6;
 		}
 		if (!(portero2.rigidbody.velocity.x >= 0f - vel2))
 		{
-			float num11 = 0f - vel2;
 			Vector3 velocity7 = portero2.rigidbody.velocity;
-			float z5;
-			velocity7.x = (z5 = num11);
+			velocity7.x = -vel2;
 			portero2.rigidbody.velocity = velocity7;
 		}
 		if (!(portero2.rigidbody.velocity.z >= 0f - vel2))
 		{
-			float num12 = 0f - vel2;
 			Vector3 velocity8 = portero2.rigidbody.velocity;
-			float z6;
-			velocity8.z = (z6 = num12);
+			velocity8.z = -vel2;
 			portero2.rigidbody.velocity = velocity8;
 		}
 		if (touch1.phase == TouchPhase.Ended && !(Vector3.Distance(portero1.transform.position, balon.transform.position) >= 6f))
@@ -279,39 +258,27 @@ public class Touch1Player : MonoBehaviour
 		}
 		if (!portero1.transform.renderer.isVisible)
 		{
-			int num13 = 34;
 			Vector3 position4 = portero1.transform.position;
-			float num14;
-			position4.x = (num14 = num13);
+			position4.x = 34;
 			portero1.transform.position = position4;
-			float num15 = 2.05f;
 			Vector3 position5 = portero1.transform.position;
-			float num16;
-			position5.y = (num16 = num15);
+			position5.y = 2.05f;
 			portero1.transform.position = position5;
-			int num17 = 0;
 			Vector3 position6 = portero1.transform.position;
-			float num18;
-			position6.z = (num18 = num17);
+			position6.z = 0;
 			portero1.transform.position = position6;
 			portero1.rigidbody.velocity = Vector3.zero;
 		}
 		if (!portero2.transform.renderer.isVisible)
 		{
-			int num19 = -34;
 			Vector3 position7 = portero2.transform.position;
-			float num20;
-			position7.x = (num20 = num19);
+			position7.x = -34;
 			portero2.transform.position = position7;
-			float num21 = 2.05f;
 			Vector3 position8 = portero2.transform.position;
-			float num22;
-			position8.y = (num22 = num21);
+			position8.y = 2.05f;
 			portero2.transform.position = position8;
-			int num23 = 0;
 			Vector3 position9 = portero2.transform.position;
-			float num24;
-			position9.z = (num24 = num23);
+			position9.z = 0;
 			portero2.transform.position = position9;
 			portero2.rigidbody.velocity = Vector3.zero;
 		}
@@ -323,11 +290,11 @@ public class Touch1Player : MonoBehaviour
 		}
 		if ((touch1.phase == TouchPhase.Moved || touch1.phase == TouchPhase.Stationary) && !(Vector3.Distance(portero1.transform.position, balon.transform.position) >= 6f))
 		{
-			indTiro1.enabled = flag;
+			indTiro1.enabled = true;
 		}
 		else
 		{
-			indTiro1.enabled = !flag;
+			indTiro1.enabled = false;
 		}
 		if (Input.touchCount == 0)
 		{
@@ -347,19 +314,13 @@ public class Touch1Player : MonoBehaviour
 			else if (Balon.m1 < Balon.m2)
 			{
 				GUItiempo.text = "Player Wins";
-				int nivel = Seleccion1P.nivel;
-				int num25 = nivel + 1;
-				PlayerPrefs.SetInt("nivel", num25);
-				int num26 = Shop.dinero;
-				int num27 = num26 + 15 * (Balon.m2 - Balon.m1);
-				PlayerPrefs.SetInt("dinero", num27);
+				PlayerPrefs.SetInt("nivel", Seleccion1P.nivel + 1);
+				PlayerPrefs.SetInt("dinero", Shop.dinero + 15 * (Balon.m2 - Balon.m1));
 			}
 			else
 			{
 				GUItiempo.text = "Draw";
-				int num28 = Shop.dinero;
-				int num29 = num28 + 10;
-				PlayerPrefs.SetInt("dinero", num29);
+				PlayerPrefs.SetInt("dinero", Shop.dinero + 10);
 			}
 		}
 	}
