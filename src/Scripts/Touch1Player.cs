@@ -246,9 +246,9 @@ public class Touch1Player : MonoBehaviour
 		}
 		if (touch1.phase == TouchPhase.Ended && !(Vector3.Distance(portero1.transform.position, balon.transform.position) >= 6f))
 		{
-			Vector3 vector2 = balon.transform.position - portero1.transform.position;
-			vector2 *= 70f * (7f - Vector3.Distance(portero1.transform.position, balon.transform.position));
-			balon.rigidbody.AddForce(vector2.x, vector2.y * 0.2f + UnityEngine.Random.Range(0, 400), vector2.z);
+			Vector3 tiro = balon.transform.position - portero1.transform.position;
+			tiro *= 70f * (7f - Vector3.Distance(portero1.transform.position, balon.transform.position));
+			balon.rigidbody.AddForce(tiro.x, tiro.y * 0.2f + UnityEngine.Random.Range(0, 400), tiro.z);
 			audio.volume = 1f;
 			if (SeleccionModo.music == 0)
 			{
@@ -284,9 +284,9 @@ public class Touch1Player : MonoBehaviour
 		}
 		if (!(portero1.transform.position.x >= 26f) && !(Vector3.Distance(balon.transform.position, portero1.transform.position) >= 7f) && !(Vector3.Distance(balon.transform.position, portero1.transform.position) <= 5f) && touch1.phase == TouchPhase.Moved)
 		{
-			Vector3 vector3 = portero1.transform.position + portero1.transform.forward * 5.5f - balon.transform.position;
-			vector3 *= 5.6f;
-			balon.rigidbody.AddForce(vector3.x, 0f, vector3.z);
+			Vector3 arrastre = portero1.transform.position + portero1.transform.forward * 5.5f - balon.transform.position;
+			arrastre *= 5.6f;
+			balon.rigidbody.AddForce(arrastre.x, 0f, arrastre.z);
 		}
 		if ((touch1.phase == TouchPhase.Moved || touch1.phase == TouchPhase.Stationary) && !(Vector3.Distance(portero1.transform.position, balon.transform.position) >= 6f))
 		{
