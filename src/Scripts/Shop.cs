@@ -44,7 +44,6 @@ public class Shop : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = true;
 		b1 = 1;
 		b2 = PlayerPrefs.GetInt("b2");
 		b3 = PlayerPrefs.GetInt("b3");
@@ -100,26 +99,20 @@ public class Shop : MonoBehaviour
 			balonesPos[5] = false;
 		}
 		int num = 0;
-		float a = 0.4f;
 		Color color = bac.color;
-		float a2;
-		color.a = (a2 = a);
+		color.a = 0.4f;
 		bac.color = color;
 		for (num = 0; num < 6; num++)
 		{
-			float a3 = 0.2f;
 			Color color2 = balones[num].color;
-			float a4;
-			color2.a = (a4 = a3);
+			color2.a = 0.2f;
 			balones[num].color = color2;
-			if (balonesPos[num] != flag && !(dinero >= 50))
+			if (!balonesPos[num] && dinero < 50)
 			{
 				continue;
 			}
-			float a5 = 0.5f;
 			Color color3 = balones[num].color;
-			float a6;
-			color3.a = (a6 = a5);
+			color3.a = 0.5f;
 			balones[num].color = color3;
 		}
 		baloneti = balones[0].texture;
@@ -128,7 +121,6 @@ public class Shop : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
 			Application.LoadLevel(2);
@@ -137,18 +129,14 @@ public class Shop : MonoBehaviour
 		{
 			if (bac.HitTest(Input.GetTouch(0).position) && (Input.touches[0].phase == TouchPhase.Stationary || Input.touches[0].phase == TouchPhase.Moved))
 			{
-				float a = 0.7f;
 				Color color = bac.color;
-				float a2;
-				color.a = (a2 = a);
+				color.a = 0.7f;
 				bac.color = color;
 			}
 			if (bac.HitTest(Input.GetTouch(0).position) && Input.touches[0].phase == TouchPhase.Ended)
 			{
-				float a3 = 0.5f;
 				Color color2 = bac.color;
-				float a4;
-				color2.a = (a4 = a3);
+				color2.a = 0.5f;
 				bac.color = color2;
 				PlayerPrefs.SetInt("dinero", dinero);
 				Application.LoadLevel(2);
@@ -162,11 +150,11 @@ public class Shop : MonoBehaviour
 			int num = 0;
 			for (num = 0; num < 6; num++)
 			{
-				if (!balones[num].HitTest(Input.GetTouch(0).position) || Input.touches[0].phase != TouchPhase.Ended || (!(dinero >= 50) && balonesPos[num] != flag))
+				if (!balones[num].HitTest(Input.GetTouch(0).position) || Input.touches[0].phase != TouchPhase.Ended || (dinero < 50 && !balonesPos[num]))
 				{
 					continue;
 				}
-				if (balonesPos[num] != flag)
+				if (!balonesPos[num])
 				{
 					dinero -= 50;
 					balonesPos[num] = true;
