@@ -1,5 +1,3 @@
-using System;
-
 [System.Serializable]
 public class Touches : UnityEngine.MonoBehaviour
 {
@@ -22,10 +20,6 @@ public class Touches : UnityEngine.MonoBehaviour
 	private float deltay;
 	private float deltax2;
 	private float deltay2;
-	public Touches()
-	{
-	}
-	
 	public virtual System.Collections.IEnumerator Start()
 	{
 		Balon.m1 = 0;
