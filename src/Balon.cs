@@ -110,8 +110,7 @@ public class Balon : MonoBehaviour {
 			cont = 0;
 		}
 		
-		Vector3 trail = new Vector3();
-		trail = -rigidbody.velocity;
+		Vector3 trail = -rigidbody.velocity;
 		
 		//Partículas
 		if(rigidbody.velocity.magnitude > 25) {
